@@ -12,13 +12,18 @@ public class LineFactory : MonoBehaviour
 
     void Start()
     {
-        
+        pooledLines = new Line[maxLines];
+        for (int i = 0; i < maxLines; i++)
+        {
+            pooledLines[i] = Instantiate(linePrefab).GetComponent<Line>();
+            pooledLines[i].gameObject.SetActive(false);
+        }
     }
 
     public Line GetLine(Vector2 start, Vector2 end, float width, Color color)
     {
-        GameObject lineGameObject = Instantiate(linePrefab);
-        Line line = lineGameObject.GetComponent<Line>();
+        Line line = pooledLines[currentIndex];
+        currentIndex = (currentIndex + 1) % maxLines;
 
         line.Initialise(start, end, width, color);
         line.gameObject.SetActive(true);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LineDemo : MonoBehaviour
+{
+    public bool overlapeed;
+}
