@@ -13,7 +13,7 @@ public class iTween : MonoBehaviour
 
     Hashtable args;
     Vector3 from;
-    float elapsed;
+    float elapsed, time;
 
     public static Hashtable Hash(params object[] args)
     {
@@ -30,12 +30,13 @@ public class iTween : MonoBehaviour
         var tween = target.AddComponent<iTween>();
         tween.args = args;
         tween.from = target.transform.localScale;
+        tween.time = Convert.ToSingle(args["time"]);
     }
 
     void Update()
     {
-        elapsed = Math.Min(elapsed + Time.deltaTime, Convert.ToSingle(args["time"]));
-        float part = elapsed / Convert.ToSingle(args["time"]);
+        elapsed = Math.Min(elapsed + Time.deltaTime, time);
+        float part = elapsed / time;
         var scale = transform.localScale;
         scale.x = Towards(from.x, "x", part);
         scale.y = Towards(from.y, "y", part);
