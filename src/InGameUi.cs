@@ -57,7 +57,7 @@ public class InGameUi : MonoBehaviour
     public void LevelComplete()
     {
       
-            index++;
+            if (index < LevelParent.transform.childCount - 1) index++;
             PlayerPrefs.SetInt("LevelComplete", Mathf.Max(index, PlayerPrefs.GetInt("LevelComplete")));
             PlayerPrefs.SetInt("CurrentLevel", index);
 

@@ -78,7 +78,7 @@ public class Line : MonoBehaviour
     {
         Vector2 dir = endPosition - startPosition;
         float distance = dir.magnitude;
-        Vector2 dirNorm = dir / distance;
+        Vector2 dirNorm = distance > 0 ? dir / distance : dir;
 
         Vector3 localPosition = new Vector3(startPosition.x + endPosition.x, startPosition.y + endPosition.y) / 2;
 
@@ -111,7 +111,7 @@ public class Line : MonoBehaviour
         RaycastHit2D hit = Physics2D.Linecast(startPosition, endPosition, msck);
         if (hit.transform == null)
         {
-            FindObjectOfType<LineDemo>().overlapeed = false;
+            FindObjectOfType<LineDemo>().overlapeed = FindObjectOfType<LineFactory>().GetActive().Exists(other => Physics2D.Linecast(other.start, other.end, other.msck).transform != null);
 
             lineRenderer.color = lineColor;
         }

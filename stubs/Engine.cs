@@ -135,6 +135,7 @@ namespace UnityEngine
         public Quaternion rotation = new Quaternion(0, 0, 0, 1);
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Transform parent { get; private set; }
+        public int childCount => children.Count;
 
         public void SetParent(Transform value)
         {

@@ -198,6 +198,11 @@ public class GameTests
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
         AssertScene("Game");
         Assert.NotNull(GameObject.Find("Ball1"));
+        PlayerPrefs.SetInt("CurrentLevel", 4);
+        Load<InGameUi>("Game");
+        Touch("Ball4", "Target4");
+        AssertScene("Game");
+        Assert.NotNull(GameObject.Find("Ball4"));
     }
 
     [Fact]
@@ -247,6 +252,7 @@ public class GameTests
         Load<InGameUi>("Game");
         var demo = Object.FindObjectOfType<LineDemo>();
         var line = Object.FindObjectOfType<LineFactory>().GetLine(new Vector2(-2, 2), new Vector2(2, 2), 0.1f, Blue);
+        Object.FindObjectOfType<LineFactory>().GetLine(new Vector2(-2, -2), new Vector2(2, -2), 0.1f, Blue);
         Player.Frame();
         Assert.Equal(line.nondrawcolor, line.GetComponent<SpriteRenderer>().color);
         Assert.True(demo.overlapeed);
