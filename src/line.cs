@@ -87,8 +87,7 @@ public class Line : MonoBehaviour
         float angle = Mathf.Atan2(dirNorm.y, dirNorm.x) * Mathf.Rad2Deg;
         lineRenderer.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
-        float m = 2.0f;
-        lineRenderer.transform.localScale = new Vector3(distance / m, width, lineRenderer.transform.localScale.z);
+        lineRenderer.transform.localScale = new Vector3(distance / 2.0f, width, lineRenderer.transform.localScale.z);
     }
 
     private void UpdateWidth()
