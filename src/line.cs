@@ -7,6 +7,7 @@ public class Line : MonoBehaviour
     Vector2 endPosition;
     float lineWidth;
     Color lineColor;
+    bool blocked;
 
     SpriteRenderer lineRenderer;
 
@@ -108,9 +109,10 @@ public class Line : MonoBehaviour
     private void Update()
     {
         RaycastHit2D hit = Physics2D.Linecast(startPosition, endPosition, msck);
+        blocked = hit.transform != null;
         if (hit.transform == null)
         {
-            FindObjectOfType<LineDemo>().overlapeed = FindObjectOfType<LineFactory>().GetActive().Exists(other => Physics2D.Linecast(other.start, other.end, other.msck).transform != null);
+            FindObjectOfType<LineDemo>().overlapeed = FindObjectOfType<LineFactory>().GetActive().Exists(other => other.blocked);
 
             lineRenderer.color = lineColor;
         }
